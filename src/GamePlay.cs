@@ -353,7 +353,7 @@ public class GamePlay : MonoBehaviour  {
 				// "00:02:05".
 				if (timeleft%60 >9)
 				{
-					if(timeleft/60 == 1 && timeleft >= 20) 
+					if(timeleft/60 == 1 && timeleft%60 >= 20) 
 					{
 						GUI.Label (new Rect (SW * 0.865f,SH * 0.03f ,SW *0.1f , SH * 0.1f ), "00:0 " + (timeleft/60 )+ ":" +timeleft%60, guiSkin.customStyles[2]);
 					}
@@ -494,7 +494,7 @@ public class GamePlay : MonoBehaviour  {
 			GUI.Label(new Rect(SW * 0.215f, SH * 0.595f, SW * 0.1f, SH * 0.1f), ": " + PlayerPrefs.GetInt("killed"), guiSkin.customStyles[8]);
 			// The minutes field gets a leading zero only when it is 9 or less. Seconds get one
 			// only when they are 9 or less.
-			if (timeConsumed /  60f > 9 && (timeConsumed/60f ) < 60)
+			if (timeConsumed /  60f >= 10 && (timeConsumed/60f ) < 60)
 			{
 				if( timeConsumed % 60f > 9)
 				{
@@ -614,7 +614,7 @@ public class GamePlay : MonoBehaviour  {
 			CheckE.enabled = true;
 			isReadarShow = false;
 			
-			Load();
+			StartCoroutine(Load());
 			isPause = false;
 			print("Restart");
 			isHideCrossOver = false;
@@ -629,7 +629,7 @@ public class GamePlay : MonoBehaviour  {
 			Time.timeScale = 1;
 			isRedarShowing = false;
 			isGamePaused = false;
-			Load();
+			StartCoroutine(Load());
 			isHideCrossOver = false;
 			Application.LoadLevel(0);
 			//For Exiting...

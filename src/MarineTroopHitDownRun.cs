@@ -157,9 +157,7 @@ public class MarineTroopHitDownRun : MonoBehaviour {
                         tempFlash = Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation) as GameObject;
                         Destroy(tempFlash, 0.1f);
                        
-                        // Random.Range with ints excludes the upper bound, so this always picks
-                        // index 0.
-                        audio.PlayOneShot(enemyGunSound[UnityEngine.Random.Range(0, 1)]);
+                        audio.PlayOneShot(enemyGunSound[UnityEngine.Random.Range(0, enemyGunSound.Length)]);
                         isDrawBloodTexture1 = true;
                         if(!GamePlay.isPause)
                             agent.playerHealth -= 20;
@@ -207,6 +205,10 @@ public class MarineTroopHitDownRun : MonoBehaviour {
     {
 
         PlayAudioClip(zombieAttack1, transform.position, 0.7f);
+	}
+	void ZombieRun()
+	{
+		PlayAudioClip(zombieFootStep, transform.position, 0.7f);
 	}
 
 	void ReloadAnimStop(){

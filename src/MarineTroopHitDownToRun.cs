@@ -176,7 +176,7 @@ void Update ()
 						isZombieHit = true;
 						// isZombieHit is reset only in PlayAudioClip, so this fires once until
 						// that runs.
-						Invoke ("ZombieHitPlayer",1.3f);
+						Invoke ("SoliderHitPlayer",1.3f);
 					}
 				}
 			}
@@ -197,6 +197,9 @@ void Update ()
 	}
 	void SoliderHitPlayer(){
 		PlayAudioClip (zombieAttack1, transform.position, 0.7f);
+	}
+	void ZombieRun(){
+		PlayAudioClip (zombieFootStep, transform.position, 0.7f);
 	}
 	void ReloadAnimStop(){
 		isEnemyHitDown = false;		

@@ -149,7 +149,7 @@ void Update ()
 							{
 								isZombieHit = true;
 						
-								Invoke ("ZombieHitPlayer",1.3f);
+								Invoke ("SoliderHitPlayer",1.3f);
 							}
 						}
 					}
@@ -163,6 +163,9 @@ void Update ()
 	}
 	void SoliderHitPlayer(){
 		PlayAudioClip (zombieAttack1, transform.position, 0.7f);
+	}
+	void ZombieRun(){
+		PlayAudioClip (zombieFootStep, transform.position, 0.7f);
 	}
 	void ReloadAnimStop(){
 		isEnemyHitDown = false;		
