@@ -133,7 +133,7 @@ public class Level
 		postRunner.playerForDist = player.transform;
 		postRunner.attackDist = 0.5f;
 
-		dynamic tower = Troop<MarineTroopontower>("TowerTroop", new Vector3(0, 6, -15), 30);
+		dynamic tower = Troop<MarineTroopontower>("TowerTroop", new Vector3(-15, 6, 0), 30);
 		tower.attackDist = 20f;
 		tower.reloadDistance = 20f;
 	}
