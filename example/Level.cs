@@ -92,11 +92,11 @@ public class Level
 		gun.SetActive(false);
 		new GameObject("Radar").AddComponent<RadarSystem>();
 
-		GameObject level1 = new GameObject("GamePlay");
-		GamePlay gamePlay = level1.AddComponent<GamePlay>();
-		level1.AddComponent<AudioSource>();
-		gamePlay.music = level1.AddComponent<AudioSource>();
-		GunHanddle gunHandle = level1.AddComponent<GunHanddle>();
+		GameObject gamePlayObject = new GameObject("GamePlay");
+		GamePlay gamePlay = gamePlayObject.AddComponent<GamePlay>();
+		gamePlayObject.AddComponent<AudioSource>();
+		gamePlay.music = gamePlayObject.AddComponent<AudioSource>();
+		GunHanddle gunHandle = gamePlayObject.AddComponent<GunHanddle>();
 		gunHandle.guns = new GameObject[] { pistol, gun };
 		foreach (FieldInfo field in typeof(GamePlay).GetFields())
 		{
@@ -175,6 +175,8 @@ public class Level
 			}
 		}
 		script.flame = new GameObject("flame");
+		// The stand-in keeps no child transforms, so the muzzle is the troop's own place, which its
+		// capsule holds; a ray that starts inside a collider does not hit it.
 		script.flamePos = troop.transform;
 		script.model = troop.transform;
 		script.zombieForDist = troop.transform;
