@@ -45,19 +45,24 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
 			Engine.Draw("button \"" + text + "\"", position);
-			return Input.click != null && position.Contains(Input.click.Value);
+			return Clicked(position);
 		}
 
 		public static bool Button(Rect position, Texture image, GUIStyle style)
 		{
 			Engine.Draw("button " + image.name, position);
+			return Clicked(position);
+		}
+
+		static bool Clicked(Rect position)
+		{
 			return Input.click != null && position.Contains(Input.click.Value);
 		}
 
 		// A click inside the slider gives the value at that point.
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
 		{
-			if (Input.click != null && position.Contains(Input.click.Value))
+			if (Clicked(position))
 				value = leftValue + (Input.click.Value.x - position.x) / position.width * (rightValue - leftValue);
 			Engine.Draw("slider " + value.ToString("0.##", CultureInfo.InvariantCulture), position);
 			return value;
