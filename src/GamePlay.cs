@@ -113,7 +113,7 @@ public class GamePlay : MonoBehaviour  {
 		// timeRemaining is an absolute Time.time deadline, not a duration. It is set in Start and
 		// set again when the help screen is dismissed, so the countdown starts from that key
 		// press.
-		if (timeRemaining - Time.time <= 0)
+		if (!help && timeRemaining - Time.time <= 0)
 		{
 			playerHealth = 0;
 		}

@@ -45,7 +45,7 @@ public class MarineTroopHitDownRun : MonoBehaviour {
 	public static bool isZombieHitPlayer = false;
     public static bool isDrawBloodTexture = false;
     public static bool isDrawBloodTexture1 = false;
-    public static bool isEnemyHitDown = false;
+    public bool isEnemyHitDown = false;
 	private bool isEnemyReloadComplete = false;
 	private float time;
 	private float alpha;
@@ -69,15 +69,14 @@ public class MarineTroopHitDownRun : MonoBehaviour {
 	}
  void Update ()
     {
-        // Freezing and muting here does not return, so the distance checks below still run this
-        // frame.
+        // Frozen and muted while paused or after the player's death, with nothing below run.
         if (GamePlay.isPause || agent.playerHealth <= 0)
         {
             rigidbody.constraints = RigidbodyConstraints.FreezeAll;
             animation.Stop();
            
             music.enabled = false;
-         
+            return;
         }
         if (Vector3.Distance (playerForDist.position, zombieForDist.position) <= zombieActivationDistance) {
 		// isEnemyReloadComplete is never cleared, so the reload plays at most once per instance;
@@ -114,7 +113,7 @@ public class MarineTroopHitDownRun : MonoBehaviour {
 					Invoke ("ZombieRun",2f);
 				}
 			}
-		else if(Vector3.Distance (_me.position, player.position) <= attackDist){
+		else if(Vector3.Distance (_me.position, player.position) <= attackDist && !isEnemyHitDown){
 				localSpeed = 0;
 				// Started every frame while in range; each coroutine only crossfades and waits, so
 				// the extra ones only restart the crossfade.

@@ -159,8 +159,8 @@ void Update ()
 			{
 				if(hit.collider.tag == "Player" || hit.collider.tag == "MainCamera")
 				{
-					// 0.9 health per frame of sight, so damage per second grows with frame rate.
-					agent.playerHealth -= 0.9f;
+					// 27 health a second of sight, which is 0.9 a frame at 30 frames a second.
+					agent.playerHealth -= 27f * Time.deltaTime;
 				}
 				if(i==0)
 				{

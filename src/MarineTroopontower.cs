@@ -39,7 +39,7 @@ public class MarineTroopontower : MonoBehaviour {
 	private bool isZombieRun = false;
 	public static bool isZombieHitPlayer = false;
 	public static bool isDrawBloodTexture = false;
-	public static bool isEnemyHitDown = false;
+	public bool isEnemyHitDown = false;
 	private bool isEnemyReloadComplete = false;
 	private float time;
 	private float alpha;
@@ -96,7 +96,7 @@ void Update ()
 					Invoke ("ZombieRun", 2f);
 
 			}
-		} else if (Vector3.Distance (_me.position, player.position) <= attackDist) {
+		} else if (Vector3.Distance (_me.position, player.position) <= attackDist && !isEnemyHitDown) {
 			localSpeed = 0;
 			StartCoroutine (AttackAnimation());
 			Attack ();
@@ -134,8 +134,8 @@ void Update ()
 								 {
 									print(hit.collider.tag);
 									isDrawBloodTexture = true;
-									// 0.9 per frame, so damage per second depends on frame rate.
-									agent.playerHealth -= 0.9f;
+									// 27 a second, which is 0.9 a frame at 30 frames a second.
+									agent.playerHealth -= 27f * Time.deltaTime;
 								}
 
 						if(i==0)

@@ -130,7 +130,7 @@ public class JobTests : Play
 		Transform chaser = GameObject.Find("Chaser").transform;
 		Run("frames 30");
 		Assert.True(chaser.position.z < 44);
-		while (!MarineTroopHitDownRun.isEnemyHitDown)
+		while (!chaser.GetComponent<MarineTroopHitDownRun>().isEnemyHitDown)
 		{
 			Run("frames 1");
 		}
@@ -171,6 +171,12 @@ public class JobTests : Play
 		Run("frames 10");
 		Assert.Equal(health - 9, gamePlay.playerHealth, 0.01f);
 		Assert.Equal(post, runner.position);
+		health = gamePlay.playerHealth;
+		for (int frame = 0; frame < 60; frame++)
+		{
+			Engine.Frame(1f / 60);
+		}
+		Assert.Equal(health - 27, gamePlay.playerHealth, 0.1f);
 		Assert.NotNull(GameObject.Find("flame(Clone)"));
 		Assert.True(Heard("PostRunnerAttack") > 0);
 	}
@@ -190,5 +196,11 @@ public class JobTests : Play
 		Run("frames 10");
 		Assert.Equal(health - 9, gamePlay.playerHealth, 0.01f);
 		Assert.NotNull(GameObject.Find("flame(Clone)"));
+		health = gamePlay.playerHealth;
+		for (int frame = 0; frame < 60; frame++)
+		{
+			Engine.Frame(1f / 60);
+		}
+		Assert.Equal(health - 27, gamePlay.playerHealth, 0.1f);
 	}
 }

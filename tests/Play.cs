@@ -19,7 +19,6 @@ public abstract class Play : IDisposable
 	{
 		Console.SetOut(output);
 		Console.SetError(log);
-		MarineTroopHitDownRun.isEnemyHitDown = MarineTroopHitDownToRun.isEnemyHitDown = MarineTroopontower.isEnemyHitDown = false;
 		MarineTroopHitDownRun.isDrawBloodTexture1 = false;
 		Level.Start(prefs);
 		gamePlay = Find<GamePlay>();

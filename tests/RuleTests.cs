@@ -138,8 +138,21 @@ public class RuleTests : Play
 		Run("frames 100");
 		MarineTroopHitDownRun chaser = Find<MarineTroopHitDownRun>();
 		Assert.Equal(health, gamePlay.playerHealth);
+		Assert.Equal(1, Heard("GunShot"));
 		Assert.False(chaser.music.enabled);
 		Assert.Equal(RigidbodyConstraints.FreezeAll, chaser.rigidbody.constraints);
+	}
+
+	[Fact]
+	public void RetryDuringTheChasersReloadGivesAChaserThatRunsIn()
+	{
+		Begin("Chaser");
+		while (!Find<MarineTroopHitDownRun>().isEnemyHitDown)
+		{
+			Run("frames 1");
+		}
+		Run("key Escape", "frames 1", "click 0.6 0.55", "frames 1", "key Space", "frames 30");
+		Assert.True(GameObject.Find("Chaser").transform.position.z < 44);
 	}
 
 	[Fact]
