@@ -172,10 +172,7 @@ public class JobTests : Play
 		Assert.Equal(health - 9, gamePlay.playerHealth, 0.01f);
 		Assert.Equal(post, runner.position);
 		health = gamePlay.playerHealth;
-		for (int frame = 0; frame < 60; frame++)
-		{
-			Engine.Frame(1f / 60);
-		}
+		PlayOneSecondAt(60);
 		Assert.Equal(health - 27, gamePlay.playerHealth, 0.1f);
 		Assert.NotNull(GameObject.Find("flame(Clone)"));
 		Assert.True(Heard("PostRunnerAttack") > 0);
@@ -197,10 +194,7 @@ public class JobTests : Play
 		Assert.Equal(health - 9, gamePlay.playerHealth, 0.01f);
 		Assert.NotNull(GameObject.Find("flame(Clone)"));
 		health = gamePlay.playerHealth;
-		for (int frame = 0; frame < 60; frame++)
-		{
-			Engine.Frame(1f / 60);
-		}
+		PlayOneSecondAt(60);
 		Assert.Equal(health - 27, gamePlay.playerHealth, 0.1f);
 	}
 }

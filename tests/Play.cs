@@ -42,6 +42,15 @@ public abstract class Play : IDisposable
 		}
 	}
 
+	// As a faster or slower machine would play it, one frame at a time.
+	protected static void PlayOneSecondAt(int framesPerSecond)
+	{
+		for (int frame = 0; frame < framesPerSecond; frame++)
+		{
+			Engine.Frame(1f / framesPerSecond);
+		}
+	}
+
 	// Closes the instructions screen, with only the named troops left in the level.
 	protected static void Begin(params string[] troops)
 	{
