@@ -105,7 +105,7 @@ public class MarineTroopHitDownRun : MonoBehaviour {
                 // localSpeed is in units per second; times deltaTime gives this frame's step along
                 // the facing.
                 Vector3 dirV = _me.TransformDirection(0, 0, localSpeed);
-                rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + dirV * Time.deltaTime);
+                rigidbody.MovePosition(rigidbody.position + dirV * Time.deltaTime);
                  if(!isZombieRun){
 					isZombieRun = true;
 					// isZombieRun stops this Invoke being queued again every frame until Attack
@@ -130,7 +130,7 @@ public class MarineTroopHitDownRun : MonoBehaviour {
         _me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(player.position - _me.position), Time.deltaTime * 9);
         _me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
         Vector3 dirV = _me.TransformDirection(0, 0, localSpeed);
-        rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + dirV * Time.deltaTime);
+        rigidbody.MovePosition(rigidbody.position + dirV * Time.deltaTime);
 		// Direction 1 is the Y axis, so the collider stands upright while shooting.
 		model.GetComponent<CapsuleCollider>().direction = 1;	
 		Vector3 testing = new Vector3(0,1f,0.14f);

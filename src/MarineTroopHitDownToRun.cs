@@ -103,7 +103,7 @@ void Update ()
                     _me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(destPoint.position - _me.position), Time.deltaTime * 9);
                     _me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
                     Vector3 dirV = _me.TransformDirection(0, 0, localSpeed);
-                    rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + dirV * Time.deltaTime);
+                    rigidbody.MovePosition(rigidbody.position + dirV * Time.deltaTime);
 
                     model.animation.Play(moveAnim.name);
 				
@@ -138,7 +138,7 @@ void Update ()
 		_me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(player.position - _me.position), Time.deltaTime * 9);
 		_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 		Vector3 dirV = _me.TransformDirection(0, 0, localSpeed);
-		rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + dirV * Time.deltaTime);
+		rigidbody.MovePosition(rigidbody.position + dirV * Time.deltaTime);
 		model.GetComponent<CapsuleCollider>().direction = 1;	
 		Vector3 testing = new Vector3(0,1f,0.14f);
 		model.GetComponent<CapsuleCollider>().center = testing;
