@@ -133,8 +133,7 @@ public class MarineTroopHitDownRun : MonoBehaviour {
         rigidbody.MovePosition(rigidbody.position + dirV * Time.deltaTime);
 		// Direction 1 is the Y axis, so the collider stands upright while shooting.
 		model.GetComponent<CapsuleCollider>().direction = 1;	
-		Vector3 testing = new Vector3(0,1f,0.14f);
-        model.GetComponent<CapsuleCollider>().center = testing;
+        model.GetComponent<CapsuleCollider>().center = new Vector3(0,1f,0.14f);
         isZombieRun = false;
         // Damage is dealt only while the attack clip is actually playing, not while it is still
         // crossfading in from elsewhere.

@@ -140,8 +140,7 @@ void Update ()
 		Vector3 dirV = _me.TransformDirection(0, 0, localSpeed);
 		rigidbody.MovePosition(rigidbody.position + dirV * Time.deltaTime);
 		model.GetComponent<CapsuleCollider>().direction = 1;	
-		Vector3 testing = new Vector3(0,1f,0.14f);
-		model.GetComponent<CapsuleCollider>().center = testing;
+		model.GetComponent<CapsuleCollider>().center = new Vector3(0,1f,0.14f);
 		// StopAll cuts the walk clip so only the attack clip plays.
 		model.animation.Play(attackAnim.name,PlayMode.StopAll);
 		isZombieRun = false;

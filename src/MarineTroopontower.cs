@@ -114,8 +114,7 @@ void Update ()
 		_me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(player.position - _me.position), Time.deltaTime * 9);
 		_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 		model.GetComponent<CapsuleCollider>().direction = 1;	
-		Vector3 testing = new Vector3(0,1f,0.14f);
-		model.GetComponent<CapsuleCollider>().center = testing;
+		model.GetComponent<CapsuleCollider>().center = new Vector3(0,1f,0.14f);
 		isZombieRun = false;
 		if(model.animation.IsPlaying(attackAnim.name))
 		{
