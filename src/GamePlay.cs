@@ -666,7 +666,7 @@ public class GamePlay : MonoBehaviour  {
 		
 	void DrawGamePlayGUI() 
 	{
-		// Escape and the on-screen button both pause. Pause_Ad is picked up in Update, which
+		// Escape and the on-screen button both pause. pause_Ad is picked up in Update, which
 		// writes the Pause flag.
 		if (GUI.Button (new Rect(SW *0f , SH*0f, SW* 0.08f , SH * 0.1f), texPause, guiSkin.customStyles[0]) || Input.GetKeyDown(KeyCode.Escape)) 
 		{
